@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class L2Target11 : MonoBehaviour
+{
+    public Level2CollisionScript Level2CollisionScript;
+
+    private void OnCollisionEnter(Collision collision)
+    {
+        // Only OrangeBullet reacts, and the bullet is not disabled here.
+        if(collision.transform.tag == "OrangeBullet")
+        {
+            Level2CollisionScript.TargetEleven();
+        }
+    }
+}
