@@ -33,6 +33,8 @@ public class AimStateManager : MonoBehaviour {
                 // hit point smoothly; with no hit it stays where it was.
                 aimPosition.position = Vector3.Lerp(aimPosition.position, hit.point, aimSmoothSpeed * Time.deltaTime);
             }
+
+            SwapCamera();
         }
     }
 
