@@ -31,6 +31,17 @@ static class Inspector
         return new GameObject(tag) { tag = tag };
     }
 
+    /// <summary>
+    /// Presses the key for one frame and releases it for the next.
+    /// </summary>
+    public static void Press(KeyCode key)
+    {
+        Input.SetKey(key, true);
+        Engine.Step();
+        Input.SetKey(key, false);
+        Engine.Step();
+    }
+
     public static void Hit(this GameObject target, GameObject by)
     {
         target.SendMessage("OnCollisionEnter", new Collision(by));

@@ -205,27 +205,19 @@ public class MenuTests : World
         return pause;
     }
 
-    static void Press(KeyCode key)
-    {
-        Input.SetKey(key, true);
-        Engine.Step();
-        Input.SetKey(key, false);
-        Engine.Step();
-    }
-
     [Fact]
     public void EscapePausesAndEscapeAgainResumes()
     {
         PauseMenu pause = BuildPause();
         Engine.Step();
 
-        Press(KeyCode.Escape);
+        Inspector.Press(KeyCode.Escape);
         Assert.True(pause.gameObject.activeSelf);
         Assert.Equal(0f, Time.timeScale);
         Assert.True(Cursor.visible);
 
         pause.settingsMenuUI.SetActive(true);
-        Press(KeyCode.Escape);
+        Inspector.Press(KeyCode.Escape);
         Assert.False(pause.gameObject.activeSelf);
         Assert.False(pause.settingsMenuUI.activeSelf);
         Assert.Equal(1f, Time.timeScale);
@@ -238,7 +230,7 @@ public class MenuTests : World
         SceneManager.LoadScene(2);
         PauseMenu pause = BuildPause();
         Engine.Step();
-        Press(KeyCode.Escape);
+        Inspector.Press(KeyCode.Escape);
 
         pause.Settings();
         Assert.True(pause.settingsMenuUI.activeSelf);

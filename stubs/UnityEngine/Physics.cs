@@ -78,7 +78,7 @@ namespace UnityEngine
         {
         }
 
-        static BoxCollider[] Boxes(int layerMask)
+        internal static BoxCollider[] Boxes(int layerMask)
         {
             return Engine.objects.Where(o => o.activeInHierarchy && (layerMask & (1 << o.layer)) != 0).SelectMany(o => o.components.OfType<BoxCollider>()).Where(b => b.enabled).ToArray();
         }
@@ -113,11 +113,26 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// Moves its transform; moving down, its feet, height / 2 below it, land on the top of a box.
+    /// </summary>
     public class CharacterController : Collider
     {
+        public float height = 2f;
+
         public void Move(Vector3 motion)
         {
+            float feet = transform.position.y - height / 2f;
             transform.position += motion;
+            Vector3 p = transform.position;
+            foreach (BoxCollider box in Physics.Boxes(~0))
+            {
+                box.Bounds(out Vector3 min, out Vector3 max);
+                if (!box.isTrigger && motion.y < 0f && p.x >= min.x && p.x <= max.x && p.z >= min.z && p.z <= max.z && feet >= max.y - 1e-4f && p.y - height / 2f < max.y)
+                {
+                    transform.position = new Vector3(p.x, max.y + height / 2f, p.z);
+                }
+            }
         }
     }
 
