@@ -9,16 +9,8 @@ static class Inspector
 {
     public static T Set<T>(this T target, string field, object value)
     {
-        for (System.Type type = target.GetType(); type != null; type = type.BaseType)
-        {
-            FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (info != null)
-            {
-                info.SetValue(target, value);
-                return target;
-            }
-        }
-        throw new System.MissingFieldException(target.GetType().Name, field);
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+        return target;
     }
 
     public static T Add<T>(string name = null) where T : Component, new()
@@ -26,7 +18,7 @@ static class Inspector
         return new GameObject(name ?? typeof(T).Name).AddComponent<T>();
     }
 
-    public static GameObject Tagged(string tag)
+    public static GameObject Shot(string tag = "Untagged")
     {
         return new GameObject(tag) { tag = tag };
     }
@@ -42,20 +34,17 @@ static class Inspector
         Engine.Step();
     }
 
-    public static void Hit(this GameObject target, GameObject by)
+    public static void Hit(this Component target, GameObject by)
     {
-        target.SendMessage("OnCollisionEnter", new Collision(by));
+        target.gameObject.SendMessage("OnCollisionEnter", new Collision(by));
     }
 
-    public static void Enter(this GameObject target, GameObject other)
+    public static void Enter(this Component target, GameObject other, string message = "OnTriggerEnter")
     {
-        target.SendMessage("OnTriggerEnter", other.GetComponent<Collider>() ?? other.AddComponent<BoxCollider>());
+        target.gameObject.SendMessage(message, other.GetComponent<Collider>() ?? other.AddComponent<BoxCollider>());
     }
 
-    public static void Exit(this GameObject target, GameObject other)
-    {
-        target.SendMessage("OnTriggerExit", other.GetComponent<Collider>() ?? other.AddComponent<BoxCollider>());
-    }
+    public static void Exit(this Component target, GameObject other) => target.Enter(other, "OnTriggerExit");
 }
 
 /// <summary>

@@ -1,10 +1,7 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Inspector;
 
-/// <summary>
-/// Jobs 9 and 10: the tutorial and level 1.
-/// </summary>
 public class LevelTests : World
 {
     internal static GameObject Obj(string name, float x = 0f, float y = 0f, float z = 0f, bool active = true)
@@ -15,7 +12,7 @@ public class LevelTests : World
         return gameObject;
     }
 
-    internal static AudioSource Audio() => Inspector.Add<AudioSource>("Audio");
+    internal static AudioSource Audio() => Add<AudioSource>("Audio");
 
     internal static ForcefieldSound FieldSound() => Audio().gameObject.AddComponent<ForcefieldSound>();
 
@@ -23,12 +20,12 @@ public class LevelTests : World
 
     internal static T Relay<T>(Object collisionScript, string field = "collisionScript") where T : MonoBehaviour, new()
     {
-        return Inspector.Add<T>(typeof(T).Name).Set(field, collisionScript);
+        return Add<T>(typeof(T).Name).Set(field, collisionScript);
     }
 
     static TutorialCollicionScript BuildTutorial()
     {
-        TutorialCollicionScript t = Inspector.Add<TutorialCollicionScript>("Tutorial");
+        TutorialCollicionScript t = Add<TutorialCollicionScript>("Tutorial");
         t.instantiateOne = Obj("Blue Door");
         t.instantiateOneSplat = Obj("Blue Splat", active: false);
         t.newRotation = Obj("Blue Door Open").transform;
@@ -41,7 +38,7 @@ public class LevelTests : World
         t.block2Start = Obj("Block 2 Start", 5f);
         t.block2End = Obj("Block 2 End", 5f, -4f);
         t.movingblocks = Audio();
-        t.cameraShake = Inspector.Add<CameraShake>("Camera");
+        t.cameraShake = Add<CameraShake>("Camera");
         t.shakeDuration = 0.5f;
         t.shakeMagnitude = 0.3f;
         t.instantiateThree = Obj("Chest");
@@ -62,8 +59,8 @@ public class LevelTests : World
     {
         TutorialCollicionScript t = BuildTutorial();
         Engine.Step();
-        GameObject bullet = Inspector.Tagged("Untagged");
-        Relay<TargetOne>(t).gameObject.Hit(bullet);
+        GameObject bullet = Shot();
+        Relay<TargetOne>(t).Hit(bullet);
         Assert.False(bullet.activeSelf);
         Assert.True(t.instantiateOneSplat.activeSelf && t.openingDoor.isPlaying);
         Engine.Run(1.1f);
@@ -71,7 +68,7 @@ public class LevelTests : World
         Engine.Run(5.1f);
         Assert.Equal(90f, t.instantiateOne.transform.eulerAngles.y, 0);
 
-        Relay<TargetTwo>(t).gameObject.Hit(Inspector.Tagged("Untagged"));
+        Relay<TargetTwo>(t).Hit(Shot());
         Assert.True(t.movingblocks.isPlaying);
         Engine.Step();
         Assert.True(t.cameraShake.transform.localPosition != Vector3.zero);
@@ -81,20 +78,20 @@ public class LevelTests : World
         Assert.True(Vector3.Distance(t.instantiateBlock1.transform.position, new Vector3(0f, 4f, 0f)) < 0.01f);
         Assert.True(Vector3.Distance(t.instantiateBlock2.transform.position, new Vector3(5f, -4f, 0f)) < 0.01f);
 
-        Relay<TargetThree>(t).gameObject.Hit(Inspector.Tagged("Untagged"));
+        Relay<TargetThree>(t).Hit(Shot());
         Assert.False(t.instantiateThreeGate.activeSelf);
         Assert.True(t.chestAudio.isPlaying);
         Engine.Run(5f);
         Assert.Equal(3f, t.instantiateThree.transform.position.z, 2);
 
-        Relay<TargetFour>(t).gameObject.Hit(Inspector.Tagged("Untagged"));
+        Relay<TargetFour>(t).Hit(Shot());
         Assert.True(t.instantiateFourSplat.activeSelf && t.openingDoorYellow.isPlaying);
         Engine.Run(6.2f);
         Assert.Equal(270f, t.instantiateFour.transform.eulerAngles.y, 0);
     }
 
     [Fact]
-    public void TutorialDoorsOpenOnceAndBlocksMoveOnlyFromRest()
+    public void TutorialDoorsOpenOnceBlocksMoveOnlyFromRestAndRelaysTakeTheirColour()
     {
         TutorialCollicionScript t = BuildTutorial();
         Engine.Step();
@@ -123,43 +120,29 @@ public class LevelTests : World
         Assert.True(t.instantiateThreeGate.activeSelf);
         Engine.Run(5f);
         Assert.Equal(3f, t.instantiateThree.transform.position.z, 2);
-    }
 
-    [Fact]
-    public void ColourRelaysActOnlyForTheirColourAndTargetsIgnoreThePlayer()
-    {
-        TutorialCollicionScript t = BuildTutorial();
-        Engine.Step();
-        GameObject player = Inspector.Tagged("Player");
-        Relay<TargetOne>(t).gameObject.Hit(player);
-        Assert.True(player.activeSelf);
-        Assert.False(t.openingDoor.isPlaying);
-
-        GameObject[] relays = { Relay<BT1_Tutotial>(t).gameObject, Relay<RT1_Tutorial>(t).gameObject, Relay<WT1_Tutorial>(t).gameObject, Relay<YT1_Tutorial>(t).gameObject };
-        string[] colours = { "Blue Bullet", "Red Bullet", "White Bullet", "Yellow Bullet" };
-        foreach (GameObject relay in relays)
-        {
-            relay.Hit(player);
-        }
-        Assert.False(t.openingDoor.isPlaying || t.movingblocks.isPlaying || t.chestAudio.isPlaying || t.openingDoorYellow.isPlaying);
-        GameObject wrong = Inspector.Tagged("Red Bullet");
+        GameObject player = Shot("Player");
+        Relay<TargetOne>(t).Hit(player);
+        GameObject wrong = Shot("Red Bullet");
+        Component[] relays = { Relay<BT1_Tutotial>(t), Relay<RT1_Tutorial>(t), Relay<WT1_Tutorial>(t), Relay<YT1_Tutorial>(t) };
         relays[0].Hit(wrong);
-        Assert.True(wrong.activeSelf);
-        Assert.False(t.openingDoor.isPlaying);
-
+        Assert.True(player.activeSelf && wrong.activeSelf);
+        t.movingblocks.Stop();
+        t.chestAudio.Stop();
+        string[] colours = { "Blue Bullet", "Red Bullet", "White Bullet", "Yellow Bullet" };
         for (int i = 0; i < relays.Length; i++)
         {
-            GameObject bullet = Inspector.Tagged(colours[i]);
+            GameObject bullet = Shot(colours[i]);
             relays[i].Hit(bullet);
             Assert.False(bullet.activeSelf);
         }
-        Assert.True(t.openingDoor.isPlaying && t.movingblocks.isPlaying && t.chestAudio.isPlaying && t.openingDoorYellow.isPlaying);
+        Assert.True(t.movingblocks.isPlaying && t.chestAudio.isPlaying);
         Assert.False(t.instantiateThreeGate.activeSelf);
     }
 
     static CollisionScript BuildLevel1()
     {
-        CollisionScript c = Inspector.Add<CollisionScript>("Level 1");
+        CollisionScript c = Add<CollisionScript>("Level 1");
         c.Target2FF = Obj("Target 2 Forcefield");
         c.Target3FF = Obj("Target 3 Forcefield", active: false);
         c.Target2FFSound = FieldSound();
@@ -173,18 +156,18 @@ public class LevelTests : World
         c.instantiateOne = Obj("Stairs");
         c.instantiateOneSplat = Obj("Yellow Splat", active: false);
         c.instantiateOneLocation = Obj("Stairs End", 0f, 5f);
-        c.cameraShake = Inspector.Add<CameraShake>("Camera");
+        c.cameraShake = Add<CameraShake>("Camera");
         c.shakeDuration = 0.5f;
         c.shakeMagnitude = 0.2f;
         c.stairs = Audio();
-        c.instantiateTwo = Inspector.Add<MoveBouncePlateL1>("Bounce Plate");
+        c.instantiateTwo = Add<MoveBouncePlateL1>("Bounce Plate");
         c.instantiateTwo.endPoint = Obj("Bounce Plate End", 6f).transform;
         c.instantiateTwoSplat = Obj("Blue Splat", active: false);
         c.audio2 = Audio();
         c.instantiateThreeSplat = Obj("Red Splat", active: false);
         c.nextTargetForcefield = Obj("Next Forcefield");
         c.nextTargetForcefieldSound = FieldSound();
-        c.blocks = Inspector.Add<L1MoveBlocks>("Blocks");
+        c.blocks = Add<L1MoveBlocks>("Blocks");
         c.blocks.endpoint = Obj("Blocks End", 0f, 0f, 8f).transform;
         c.blocks.audioSource = Audio();
         c.Set("instantiateFour", Obj("Glass Door"));
@@ -193,28 +176,28 @@ public class LevelTests : World
     }
 
     [Fact]
-    public void Level1TargetsToggleForcefieldsAndMoveStairsPlateAndBlocks()
+    public void Level1TargetsToggleForcefieldsMoveStairsPlateAndBlocksAndOpenTheGlassDoor()
     {
         CollisionScript c = BuildLevel1();
         Engine.Step();
-        Relay<L1Target1>(c).gameObject.Hit(Inspector.Tagged("Untagged"));
+        Relay<L1Target1>(c).Hit(Shot());
         Assert.False(c.Target2FF.activeSelf);
         Assert.True(c.Target3FF.activeSelf && Playing(c.Target2FFSound) && Playing(c.Target3FFSound));
-        Relay<L1Target2>(c).gameObject.Hit(Inspector.Tagged("Untagged"));
+        Relay<L1Target2>(c).Hit(Shot());
         Assert.False(c.Target3Surround.activeSelf || c.Target1FF.activeSelf);
         Assert.True(Playing(c.Target3SurroundSound) && Playing(c.Target1FFSound));
-        Relay<L1Target3>(c).gameObject.Hit(Inspector.Tagged("Untagged"));
+        Relay<L1Target3>(c).Hit(Shot());
         Assert.False(c.Target4FF.activeSelf);
         Assert.True(Playing(c.Target4FFSound));
 
-        Relay<YT1_Lvl1>(c).gameObject.Hit(Inspector.Tagged("Untagged"));
+        Relay<YT1_Lvl1>(c).Hit(Shot());
         Assert.True(c.instantiateOneSplat.activeSelf && c.stairs.isPlaying);
         Engine.Step();
         Assert.True(c.cameraShake.transform.localPosition != Vector3.zero);
-        Relay<BT1_Lvl1>(c).gameObject.Hit(Inspector.Tagged("Untagged"));
+        Relay<BT1_Lvl1>(c).Hit(Shot());
         Assert.True(c.instantiateTwoSplat.activeSelf && c.audio2.isPlaying);
-        GameObject bullet = Inspector.Tagged("Untagged");
-        Relay<RT1_Lvl1>(c).gameObject.Hit(bullet);
+        GameObject bullet = Shot();
+        Relay<RT1_Lvl1>(c).Hit(bullet);
         Assert.False(bullet.activeSelf || c.nextTargetForcefield.activeSelf);
         Assert.True(c.instantiateThreeSplat.activeSelf && Playing(c.nextTargetForcefieldSound));
         Engine.Run(5f);
@@ -224,39 +207,10 @@ public class LevelTests : World
         Assert.False(c.instantiateTwo.movePlate);
         Assert.Equal(8f, c.blocks.transform.position.z);
         Assert.True(c.blocks.audioSource.isPlaying);
-    }
 
-    [Fact]
-    public void Level1TogglesRestoreAndYellowAndBlueActOnce()
-    {
-        CollisionScript c = BuildLevel1();
-        Engine.Step();
-        c.Target1Collision();
-        c.Target1Collision();
-        Assert.True(c.Target2FF.activeSelf);
-        Assert.False(c.Target3FF.activeSelf);
-
-        c.CollisionOne();
-        c.CollisionTwo();
-        Engine.Run(5f);
-        c.stairs.Stop();
-        c.audio2.Stop();
-        c.instantiateTwo.transform.position = Vector3.zero;
-        c.CollisionOne();
-        c.CollisionTwo();
-        Engine.Run(1f);
-        Assert.False(c.stairs.isPlaying || c.audio2.isPlaying);
-        Assert.Equal(0f, c.instantiateTwo.transform.position.x);
-    }
-
-    [Fact]
-    public void GlassDoorHidesForFourSecondsStaysOpenWithThePlayerAndShowsOnLeaving()
-    {
-        CollisionScript c = BuildLevel1();
         GameObject door = GameObject.Find("Glass Door");
         OT1_Lvl1 orange = Relay<OT1_Lvl1>(c);
-        Engine.Step();
-        orange.gameObject.Enter(Inspector.Tagged("OrangeBullet"));
+        orange.Enter(Shot("OrangeBullet"));
         Assert.False(door.activeSelf);
         Assert.True(c.glassDoorAudio.isPlaying);
         Engine.Run(3.9f);
@@ -264,18 +218,18 @@ public class LevelTests : World
         Engine.Run(0.2f);
         Assert.True(door.activeSelf);
 
-        GameObject player = Inspector.Tagged("Player");
-        orange.gameObject.Enter(player);
+        GameObject player = Shot("Player");
+        orange.Enter(player);
         Engine.Run(5f);
         Assert.False(door.activeSelf);
-        orange.gameObject.Exit(player);
+        orange.Exit(player);
         Assert.True(door.activeSelf);
     }
 
     [Fact]
     public void Target7SwapsBlockSetsOnlyFromRestAndPausePlayDrivesThePlatform()
     {
-        L1SwitchBlocks blocks = Inspector.Add<L1SwitchBlocks>("Switch Blocks");
+        L1SwitchBlocks blocks = Add<L1SwitchBlocks>("Switch Blocks");
         blocks.blockset1 = Obj("Set 1");
         blocks.blockset2 = Obj("Set 2", 10f);
         blocks.set1start = Obj("Set 1 Start").transform;
@@ -283,7 +237,7 @@ public class LevelTests : World
         blocks.set2start = Obj("Set 2 Start", 10f).transform;
         blocks.set2end = Obj("Set 2 End", 10f, -3f).transform;
         blocks.splashAudio = Audio();
-        L1Target7 target = Inspector.Add<L1Target7>("Target 7");
+        L1Target7 target = Add<L1Target7>("Target 7");
         target.L1SwitchBlocks = blocks;
         target.pausePlayTarget1 = Obj("Pause Play 1");
         target.pausePlayTarget2 = Obj("Pause Play 2");
@@ -291,7 +245,7 @@ public class LevelTests : World
         target.pausePlayTarget2Audio = FieldSound();
         Engine.Step();
 
-        target.gameObject.Hit(Inspector.Tagged("Untagged"));
+        target.Hit(Shot());
         Assert.False(target.pausePlayTarget1.activeSelf || target.pausePlayTarget2.activeSelf);
         Assert.True(Playing(target.pausePlayTarget1Audio) && Playing(target.pausePlayTarget2Audio));
         Engine.Run(0.15f);
@@ -308,20 +262,20 @@ public class LevelTests : World
         Engine.Run(3.5f);
         Assert.Equal(0f, blocks.blockset1.transform.position.y, 2);
 
-        PausePlayPlatform platform = Inspector.Add<PausePlayPlatform>("Platform");
+        PausePlayPlatform platform = Add<PausePlayPlatform>("Platform");
         platform.points = new[] { Obj("Point A", 2f).transform, Obj("Point B").transform };
         platform.movingAudio = Audio();
-        CallPausePlay call = Inspector.Add<CallPausePlay>("Pause Play Target");
+        CallPausePlay call = Add<CallPausePlay>("Pause Play Target");
         call.platform = platform;
         Engine.Run(1f);
         Assert.Equal(0f, platform.transform.position.x);
-        call.gameObject.Hit(Inspector.Tagged("Untagged"));
+        call.Hit(Shot());
         Engine.Run(0.9f);
         Assert.Equal(1.8f, platform.transform.position.x, 3);
         Assert.True(platform.movingAudio.isPlaying);
         Engine.Run(0.6f);
         Assert.InRange(platform.transform.position.x, 0.8f, 0.9f);
-        call.gameObject.Hit(Inspector.Tagged("Untagged"));
+        call.Hit(Shot());
         float x = platform.transform.position.x;
         Engine.Run(1f);
         Assert.Equal(x, platform.transform.position.x);

@@ -4,10 +4,8 @@ using UnityEngine.Audio;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Inspector;
 
-/// <summary>
-/// Jobs 1 to 4: main menu, level select, settings and pause.
-/// </summary>
 public class MenuTests : World
 {
     Main_Menu menu;
@@ -22,28 +20,28 @@ public class MenuTests : World
 
     void BuildMainMenu()
     {
-        fade = Inspector.Add<FadeMainMenu>("Canvas");
-        fade.fadePanel = Inspector.Add<CanvasGroup>("Fade Panel");
+        fade = Add<FadeMainMenu>("Canvas");
+        fade.fadePanel = Add<CanvasGroup>("Fade Panel");
         fade.fadePanel.alpha = 0f;
         fade.loadingPanel = new GameObject("Loading Panel");
         fade.loadingPanel.SetActive(false);
 
-        settings = Inspector.Add<SettingsMenu>("Settings Panel");
+        settings = Add<SettingsMenu>("Settings Panel");
         settings.musicAudioMixer = new AudioMixer();
         settings.sfxAudioMixer = new AudioMixer();
-        settings.musicSlider = Inspector.Add<Slider>();
-        settings.sfxSlider = Inspector.Add<Slider>();
+        settings.musicSlider = Add<Slider>();
+        settings.sfxSlider = Add<Slider>();
         settings.musicSlider.value = 0.1f;
         settings.sfxSlider.value = 1f;
         settings.musicSlider.onValueChanged.AddListener(settings.ChangeMusicVolume);
         settings.sfxSlider.onValueChanged.AddListener(settings.ChangeSFXVolume);
         settings.gameObject.SetActive(false);
 
-        levels = Inspector.Add<LevelMenu>("Levels Panel");
+        levels = Add<LevelMenu>("Levels Panel");
         levels.mainMenuFade = fade;
         levels.gameObject.SetActive(false);
 
-        menu = Inspector.Add<Main_Menu>("Main Panel");
+        menu = Add<Main_Menu>("Main Panel");
         menu.mainMenuUI = settings.mainMenuUI = levels.mainMenuUI = menu.gameObject;
         menu.settingsUI = settings.gameObject;
         menu.levelsUI = levels.gameObject;
@@ -99,42 +97,28 @@ public class MenuTests : World
         Assert.True(settings.gameObject.activeSelf);
 
         bool quit = false;
-        System.Action onQuit = () => quit = true;
-        Application.quitting += onQuit;
-        TextWriter console = System.Console.Out;
+        Application.quitting += () => quit = true;
         StringWriter log = new StringWriter();
         System.Console.SetOut(log);
-        try
-        {
-            menu.ExitGame();
-        }
-        finally
-        {
-            System.Console.SetOut(console);
-            Application.quitting -= onQuit;
-        }
+        menu.ExitGame();
+        System.Console.SetOut(new StreamWriter(System.Console.OpenStandardOutput()) { AutoFlush = true });
         Assert.True(quit);
         Assert.Equal("Exit", log.ToString().Trim());
     }
 
     [Fact]
-    public void MenuMusicRestartsWheneverItStops()
+    public void MenuMusicLoopsAndLevelSceneStartLocksCursorAndBuildsSettings()
     {
-        AudioSource music = Inspector.Add<AudioSource>("Music");
+        menu.gameObject.SetActive(false);
+        AudioSource music = Add<AudioSource>("Music");
         music.gameObject.AddComponent<MainMenuMusicLoop>();
         Engine.Step();
         Assert.True(music.isPlaying);
         music.Stop();
+        Add<LockCursor>();
+        Add<GameStart>().SettingsMenu = settings;
         Engine.Step();
         Assert.True(music.isPlaying);
-    }
-
-    [Fact]
-    public void LevelSceneStartLocksCursorAndBuildsSettings()
-    {
-        Inspector.Add<LockCursor>();
-        Inspector.Add<GameStart>().SettingsMenu = settings;
-        Engine.Step();
         Assert.False(Cursor.visible);
         Assert.Equal(CursorLockMode.Confined, Cursor.lockState);
         Assert.Equal(0.1f, PlayerPrefs.GetFloat("musicVolume"));
@@ -196,8 +180,8 @@ public class MenuTests : World
 
     static PauseMenu BuildPause()
     {
-        PauseGame pauseGame = Inspector.Add<PauseGame>("Player");
-        PauseMenu pause = Inspector.Add<PauseMenu>("Pause Panel");
+        PauseGame pauseGame = Add<PauseGame>("Player");
+        PauseMenu pause = Add<PauseMenu>("Pause Panel");
         pause.settingsMenuUI = new GameObject("Pause Settings");
         pause.settingsMenuUI.SetActive(false);
         pause.gameObject.SetActive(false);
@@ -211,13 +195,13 @@ public class MenuTests : World
         PauseMenu pause = BuildPause();
         Engine.Step();
 
-        Inspector.Press(KeyCode.Escape);
+        Press(KeyCode.Escape);
         Assert.True(pause.gameObject.activeSelf);
         Assert.Equal(0f, Time.timeScale);
         Assert.True(Cursor.visible);
 
         pause.settingsMenuUI.SetActive(true);
-        Inspector.Press(KeyCode.Escape);
+        Press(KeyCode.Escape);
         Assert.False(pause.gameObject.activeSelf);
         Assert.False(pause.settingsMenuUI.activeSelf);
         Assert.Equal(1f, Time.timeScale);
@@ -230,7 +214,7 @@ public class MenuTests : World
         SceneManager.LoadScene(2);
         PauseMenu pause = BuildPause();
         Engine.Step();
-        Inspector.Press(KeyCode.Escape);
+        Press(KeyCode.Escape);
 
         pause.Settings();
         Assert.True(pause.settingsMenuUI.activeSelf);

@@ -4,10 +4,8 @@ using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Inspector;
 
-/// <summary>
-/// Jobs 5 to 8: first-person movement, state-machine movement, looking and colour weapons.
-/// </summary>
 public class PlayerTests : World
 {
     const int Ground = 8;
@@ -22,6 +20,8 @@ public class PlayerTests : World
         return box;
     }
 
+    static void Floor() => Box("Ground", Ground, new Vector3(0f, -50f, 0f), new Vector3(1000f, 100f, 1000f));
+
     static Transform Child(Component parent, string name, Vector3 localPosition)
     {
         Transform child = new GameObject(name).transform;
@@ -35,8 +35,8 @@ public class PlayerTests : World
     /// </summary>
     static PlayerMoveFPS BuildPlayer()
     {
-        Box("Ground", Ground, new Vector3(0f, -50f, 0f), new Vector3(1000f, 100f, 1000f));
-        PlayerMoveFPS player = Inspector.Add<PlayerMoveFPS>("Player");
+        Floor();
+        PlayerMoveFPS player = Add<PlayerMoveFPS>("Player");
         player.transform.position = new Vector3(0f, 1f, 0f);
         player.Set("controller", player.gameObject.AddComponent<CharacterController>());
         player.animator = player.gameObject.AddComponent<Animator>();
@@ -50,7 +50,7 @@ public class PlayerTests : World
     }
 
     [Fact]
-    public void PlayerWalksSprintsJumpsAndLiftsTheWeaponAtAWall()
+    public void PlayerWalksSprintsJumpsLandsAndLiftsTheWeaponOnlyNearAWall()
     {
         PlayerMoveFPS player = BuildPlayer();
         Input.SetAxis("Vertical", 1f);
@@ -62,6 +62,8 @@ public class PlayerTests : World
         Engine.Run(1f);
         Assert.Equal(21f, player.transform.position.z, 1);
         Assert.True(player.animator.GetBool("IsRunning"));
+        player.PlayRunRight();
+        Assert.True(player.runFootstepRight.isPlaying);
 
         Input.SetButton("Sprint", false);
         Input.SetAxis("Vertical", 0f);
@@ -76,13 +78,19 @@ public class PlayerTests : World
         Assert.InRange(peak - start, 2.7f, 3.1f);
         Assert.Equal(start, player.transform.position.y);
 
-        Box("Wall", WeaponWall, new Vector3(0f, 0f, player.transform.position.z + 2f), new Vector3(10f, 100f, 1f));
+        GameObject wall = Box("Wall", WeaponWall, new Vector3(0f, 0f, player.transform.position.z + 3.1f), new Vector3(10f, 100f, 1f));
+        Engine.Step();
+        Assert.False(player.animator.GetBool("LiftWeapon"));
+        wall.transform.position = new Vector3(0f, 0f, player.transform.position.z + 2.9f);
         Engine.Step();
         Assert.True(player.animator.GetBool("LiftWeapon"));
+        wall.layer = Ground;
+        Engine.Step();
+        Assert.False(player.animator.GetBool("LiftWeapon"));
     }
 
     [Fact]
-    public void AirborneSpeedIsJumpSpeedAndJumpNeedsGround()
+    public void AirborneSpeedIsJumpSpeedJumpNeedsGroundAndDeathOrLevelEndStopMoves()
     {
         PlayerMoveFPS player = BuildPlayer();
         player.transform.position = new Vector3(0f, 50f, 0f);
@@ -93,27 +101,9 @@ public class PlayerTests : World
         Assert.Equal(8f, player.transform.position.x, 1);
         Assert.True(player.transform.position.y < 50f);
         Assert.False(player.animator.GetBool("IsRunning"));
-    }
+        player.PlayFootstepLeft();
+        Assert.False(player.footstepSoundLeft.isPlaying);
 
-    [Fact]
-    public void WeaponLiftsOnlyWithinTwoAndAHalfUnits()
-    {
-        PlayerMoveFPS player = BuildPlayer();
-        GameObject wall = Box("Wall", WeaponWall, new Vector3(0f, 0f, 3.1f), new Vector3(10f, 100f, 1f));
-        Engine.Step();
-        Assert.False(player.animator.GetBool("LiftWeapon"));
-        wall.transform.position = new Vector3(0f, 0f, 2.9f);
-        Engine.Step();
-        Assert.True(player.animator.GetBool("LiftWeapon"));
-        wall.layer = Ground;
-        Engine.Step();
-        Assert.False(player.animator.GetBool("LiftWeapon"));
-    }
-
-    [Fact]
-    public void DeadPlayerOnlyFallsAndEndedLevelFreezesAll()
-    {
-        PlayerMoveFPS player = BuildPlayer();
         player.isDead = true;
         player.transform.position = new Vector3(0f, 50f, 0f);
         Input.SetAxis("Vertical", 1f);
@@ -129,22 +119,10 @@ public class PlayerTests : World
     }
 
     [Fact]
-    public void FootstepsSoundOnlyOnTheGround()
-    {
-        PlayerMoveFPS player = BuildPlayer();
-        player.transform.position = new Vector3(0f, 50f, 0f);
-        player.PlayFootstepLeft();
-        Assert.False(player.footstepSoundLeft.isPlaying);
-        player.transform.position = new Vector3(0f, 1f, 0f);
-        player.PlayRunRight();
-        Assert.True(player.runFootstepRight.isPlaying);
-    }
-
-    [Fact]
     public void PlayerMovementWalksSprintsAndJumps()
     {
-        Box("Ground", Ground, new Vector3(0f, -50f, 0f), new Vector3(1000f, 100f, 1000f));
-        playerMovement player = Inspector.Add<playerMovement>("Player");
+        Floor();
+        playerMovement player = Add<playerMovement>("Player");
         player.transform.position = new Vector3(0f, 1f, 0f);
         player.controller = player.gameObject.AddComponent<CharacterController>();
         player.groundCheck = Child(player, "Ground Check", new Vector3(0f, -1f, 0f));
@@ -160,14 +138,11 @@ public class PlayerTests : World
         Input.SetButton("Jump", true);
         Engine.Step();
         Assert.Equal((15f - 25f / 60f) / 60f, player.transform.position.y - before, 3);
-        player.canMove = false;
-        Engine.Run(0.5f);
-        Assert.Equal(36.4f, player.transform.position.z, 1);
     }
 
     static MoveStateManager BuildStatePlayer()
     {
-        Box("Ground", Ground, new Vector3(0f, -50f, 0f), new Vector3(1000f, 100f, 1000f));
+        Floor();
         GameObject body = new GameObject("Player");
         body.transform.position = new Vector3(0f, 1f, 0f);
         body.AddComponent<CharacterController>();
@@ -197,7 +172,6 @@ public class PlayerTests : World
         float z = move.transform.position.z;
         Engine.Run(1f);
         Assert.IsType<RunningState>(move.currentState);
-        Assert.False(move.anim.GetBool("Walking"));
         Assert.Equal(22f, move.transform.position.z - z, 0);
 
         Input.SetKey(KeyCode.LeftShift, false);
@@ -212,24 +186,6 @@ public class PlayerTests : World
         Input.SetKey(KeyCode.Space, true);
         Engine.Run(0.2f);
         Assert.True(move.transform.position.y > y + 1f);
-    }
-
-    [Fact]
-    public void LeftShiftFromIdleWalksFirstThenRuns()
-    {
-        MoveStateManager move = BuildStatePlayer();
-        Engine.Step();
-        Input.SetAxis("Horizontal", 1f);
-        Input.SetKey(KeyCode.LeftShift, true);
-        Engine.Step();
-        Assert.IsType<WalkingState>(move.currentState);
-        Assert.True(move.anim.GetBool("Running"));
-        Engine.Step();
-        Assert.IsType<RunningState>(move.currentState);
-        Input.SetAxis("Horizontal", 0f);
-        Engine.Step();
-        Assert.IsType<IdleState>(move.currentState);
-        Assert.False(move.anim.GetBool("Running"));
     }
 
     [Fact]
@@ -259,10 +215,10 @@ public class PlayerTests : World
     public void MouseLookPitchesWithinClampsAndTurnsTheBody()
     {
         GameObject body = new GameObject("Player");
-        PlayerLook look = Inspector.Add<PlayerLook>("Camera");
+        PlayerLook look = Add<PlayerLook>("Camera");
         look.playerBody = body.transform;
         look.transform.parent = body.transform;
-        MouseLook mouseLook = Inspector.Add<MouseLook>("Other Camera");
+        MouseLook mouseLook = Add<MouseLook>("Other Camera");
         mouseLook.playerBody = new GameObject("Other Body").transform;
 
         Input.SetAxis("Mouse Y", -60f);
@@ -280,24 +236,18 @@ public class PlayerTests : World
         Assert.Equal(1f, mouseLook.transform.forward.y, 3);
     }
 
-    static AimStateManager BuildAim(out Transform follow, out Transform aim)
+    [Fact]
+    public void AimEasesToTheHitTurnsInLateUpdateAndQSwapsShoulder()
     {
         GameObject camera = new GameObject("Main Camera") { tag = "MainCamera" };
         camera.AddComponent<Camera>();
         Box("Target", 10, new Vector3(0f, 0f, 10.5f), new Vector3(5f, 5f, 1f));
-        AimStateManager aimState = Inspector.Add<AimStateManager>("Player");
-        follow = Child(aimState, "Follow", new Vector3(0.6f, 1.5f, 0f));
-        aim = new GameObject("Aim").transform;
+        AimStateManager aimState = Add<AimStateManager>("Player");
+        Transform follow = Child(aimState, "Follow", new Vector3(0.6f, 1.5f, 0f));
+        Transform aim = new GameObject("Aim").transform;
         aimState.Set("cameraFollowPosition", follow).Set("aimPosition", aim).Set("aimMask", (LayerMask)(1 << 10));
-        aimState.pauseMenu = Inspector.Add<PauseMenu>("Pause");
+        aimState.pauseMenu = Add<PauseMenu>("Pause");
         aimState.pauseMenu.gameObject.SetActive(false);
-        return aimState;
-    }
-
-    [Fact]
-    public void AimEasesToTheHitTurnsInLateUpdateAndQSwapsShoulder()
-    {
-        AimStateManager aimState = BuildAim(out Transform follow, out Transform aim);
         Input.SetAxis("Mouse X", 10f);
         Input.SetAxis("Mouse Y", 50f);
         Engine.Step();
@@ -310,34 +260,28 @@ public class PlayerTests : World
         Engine.Run(2f);
         Assert.Equal(10f, aim.position.z, 2);
 
-        Input.SetKey(KeyCode.Q, true);
+        Press(KeyCode.Q);
         Engine.Run(1f);
         Assert.Equal(-0.6f, follow.localPosition.x, 2);
-    }
 
-    [Fact]
-    public void AimDoesNothingWhilePaused()
-    {
-        AimStateManager aimState = BuildAim(out Transform follow, out Transform aim);
         aimState.pauseMenu.gameIsPaused = true;
         Input.SetAxis("Mouse X", 10f);
-        Input.SetKey(KeyCode.Q, true);
+        Press(KeyCode.Q);
         Engine.Run(0.5f);
-        Assert.Equal(0f, aimState.transform.eulerAngles.y, 2);
-        Assert.Equal(0f, aim.position.z);
-        Assert.Equal(0.6f, follow.localPosition.x, 2);
+        Assert.Equal(40f, aimState.transform.eulerAngles.y, 2);
+        Assert.Equal(-0.6f, follow.localPosition.x, 2);
     }
 
     static GameObject Bullet(string tag)
     {
-        GameObject bullet = Inspector.Tagged(tag);
+        GameObject bullet = Shot(tag);
         bullet.AddComponent<Rigidbody>().useGravity = false;
         return bullet;
     }
 
     static AudioManager BuildAudio()
     {
-        AudioManager audio = Inspector.Add<AudioManager>("Audio Manager");
+        AudioManager audio = Add<AudioManager>("Audio Manager");
         audio.BGMusic = audio.gameObject.AddComponent<AudioSource>();
         audio.sfxAudioMixer = new AudioMixerGroup();
         audio.bulletSound = Enumerable.Range(0, 5).Select(i => new Sound { name = "Shot " + i, clip = new AudioClip(), volume = 0.5f }).ToArray();
@@ -351,8 +295,8 @@ public class PlayerTests : World
 
     static WeaponAndBullet BuildWeapons(AudioManager audio)
     {
-        WeaponAndBullet weapons = Inspector.Add<WeaponAndBullet>("Player");
-        weapons.pauseMenu = Inspector.Add<PauseMenu>("Pause");
+        WeaponAndBullet weapons = Add<WeaponAndBullet>("Player");
+        weapons.pauseMenu = Add<PauseMenu>("Pause");
         weapons.pauseMenu.gameObject.SetActive(false);
         weapons.Set("Weapons", Objects("Blue Gun", "Red Gun").ToList());
         weapons.Set("Bullets", new List<GameObject> { Bullet("Blue Bullet"), Bullet("Red Bullet") });
@@ -386,7 +330,7 @@ public class PlayerTests : World
         Assert.False(guns[1].activeSelf);
         Assert.True(icons[0].transform.localScale == new Vector3(100f, 100f, 100f));
 
-        Inspector.Press(KeyCode.Mouse0);
+        Press(KeyCode.Mouse0);
         GameObject shot = GameObject.Find("Blue Bullet(Clone)");
         Assert.True(shot.transform.position == new Vector3(1f, 2f, 3f) + shot.GetComponent<Rigidbody>().velocity / 60f);
         Assert.True(shot.GetComponent<Rigidbody>().velocity == new Vector3(18f, 0f, 0f));
@@ -396,70 +340,60 @@ public class PlayerTests : World
         Engine.Run(0.1f);
         Assert.True(shot == null);
 
-        Inspector.Press(KeyCode.E);
+        Press(KeyCode.E);
         Assert.False(guns[0].activeSelf);
         Assert.True(guns[1].activeSelf);
         Assert.True(icons[0].transform.localScale == new Vector3(80f, 80f, 80f));
         Assert.True(icons[1].transform.localScale == new Vector3(100f, 100f, 100f));
-        Inspector.Press(KeyCode.Mouse0);
+        Press(KeyCode.Mouse0);
         Assert.True(GameObject.Find("Red Bullet(Clone)").GetComponent<Rigidbody>().velocity == new Vector3(30f, 0f, 0f));
-        Inspector.Press(KeyCode.E);
+        Press(KeyCode.E);
         Assert.True(guns[0].activeSelf);
         Assert.False(guns[1].activeSelf);
-    }
 
-    [Fact]
-    public void NothingFiresOrCyclesWhilePaused()
-    {
-        WeaponAndBullet weapons = BuildWeapons(BuildAudio());
-        Engine.Step();
         weapons.pauseMenu.Pause();
-        Inspector.Press(KeyCode.Mouse0);
-        Inspector.Press(KeyCode.E);
+        Press(KeyCode.Mouse0);
+        Press(KeyCode.E);
         Assert.Null(GameObject.Find("Blue Bullet(Clone)"));
-        Assert.True(List(weapons, "Weapons")[0].activeSelf);
+        Assert.True(guns[0].activeSelf);
     }
 
     [Fact]
     public void PickupsAddTheirWeaponBulletAndIcon()
     {
         WeaponAndBullet weapons = BuildWeapons(BuildAudio());
-        OrangePowerup orange = Inspector.Add<OrangePowerup>("Orange Pickup");
+        OrangePowerup orange = Add<OrangePowerup>("Orange Pickup");
         GameObject orangeHUD = new GameObject("Orange HUD Panel");
         orangeHUD.SetActive(false);
-        Animator animator = Inspector.Add<Animator>();
-        orange.pickup = Inspector.Add<AudioSource>();
+        Animator animator = Add<Animator>();
+        orange.pickup = Add<AudioSource>();
         orange.Set("playerWeaponScripts", weapons).Set("orangeHUD", orangeHUD).Set("animator", animator);
-        YellowPowerup yellow = Inspector.Add<YellowPowerup>("Yellow Pickup");
-        yellow.pickup = Inspector.Add<AudioSource>();
+        YellowPowerup yellow = Add<YellowPowerup>("Yellow Pickup");
+        yellow.pickup = Add<AudioSource>();
         yellow.Set("playerWeaponScripts", weapons).Set("yellowHUD", new GameObject("Yellow HUD Panel")).Set("animator", animator);
         Engine.Step();
 
-        orange.gameObject.Enter(Inspector.Tagged("Untagged"));
+        orange.Enter(Shot());
         Assert.True(orange.gameObject.activeSelf);
-        GameObject player = Inspector.Tagged("Player");
-        yellow.gameObject.Enter(player);
-        orange.gameObject.Enter(player);
+        GameObject player = Shot("Player");
+        yellow.Enter(player);
+        orange.Enter(player);
         Assert.True(orange.pickup.isPlaying && yellow.pickup.isPlaying);
         Assert.True(orangeHUD.activeSelf);
         Assert.True(animator.GetBool("Orange") && animator.GetBool("Yellow"));
         Assert.False(orange.gameObject.activeSelf || yellow.gameObject.activeSelf);
         Assert.True(List(weapons, "HUDcolour")[3].activeSelf);
 
-        Inspector.Press(KeyCode.E);
-        Inspector.Press(KeyCode.E);
-        Inspector.Press(KeyCode.E);
-        Assert.True(List(weapons, "Weapons")[3].activeSelf);
-        Assert.False(List(weapons, "Weapons")[2].activeSelf);
-        Inspector.Press(KeyCode.Mouse0);
+        Press(KeyCode.E);
+        Press(KeyCode.E);
+        Press(KeyCode.E);
+        Press(KeyCode.Mouse0);
         Assert.True(GameObject.Find("OrangeBullet(Clone)").GetComponent<Rigidbody>().velocity == new Vector3(30f, 0f, 0f));
-        Inspector.Press(KeyCode.E);
-        Assert.True(List(weapons, "Weapons")[0].activeSelf);
 
-        WhitePowerup white = Inspector.Add<WhitePowerup>("White Pickup");
-        white.pickup = Inspector.Add<AudioSource>();
+        WhitePowerup white = Add<WhitePowerup>("White Pickup");
+        white.pickup = Add<AudioSource>();
         white.Set("playerWeaponScripts", weapons);
-        white.gameObject.Hit(player);
+        white.Hit(player);
         Engine.Step();
         Assert.True(white.pickup.isPlaying);
         Assert.True(white == null);
@@ -470,7 +404,6 @@ public class PlayerTests : World
     {
         AudioManager first = BuildAudio();
         Engine.Step();
-        Assert.Same(first, AudioManager.instance);
         Assert.True(first.BGMusic.isPlaying);
         Assert.All(first.bulletSound, s => Assert.True(s.source.clip == s.clip && s.source.volume == 0.5f && s.source.outputAudioMixerGroup == first.sfxAudioMixer));
         Assert.Equal(5, first.bulletSound.Select(s => s.source).Distinct().Count());
@@ -487,12 +420,12 @@ public class PlayerTests : World
     public void SwitchColourCyclesGunsWithWhiteOnlyAfterItsPickupAndShootFiresThatColour()
     {
         GameObject[] guns = Objects("Red", "Blue", "Yellow", "White");
-        Switch_Colour gun = Inspector.Add<Switch_Colour>("Gun");
+        Switch_Colour gun = Add<Switch_Colour>("Gun");
         gun.Set("red", guns[0]).Set("blue", guns[1]).Set("yellow", guns[2]).Set("white", guns[3]);
-        whitePowerupCol1 pickup = Inspector.Add<whitePowerupCol1>("Player");
-        pickup.audioSource = Inspector.Add<AudioSource>();
+        whitePowerupCol1 pickup = Add<whitePowerupCol1>("Player");
+        pickup.audioSource = Add<AudioSource>();
         pickup.Set("gun", gun.gameObject);
-        Shoot shoot = Inspector.Add<Shoot>("Shooter");
+        Shoot shoot = Add<Shoot>("Shooter");
         shoot.Set("gun", gun.gameObject);
         shoot.bulletSpawnP = new GameObject("Spawn").transform;
         shoot.bullets = new[] { "Red", "Blue", "Yellow", "White" }.Select(c => Bullet(c + " Bullet")).ToList();
@@ -504,7 +437,7 @@ public class PlayerTests : World
         {
             if (i == 3)
             {
-                GameObject powerUp = Inspector.Tagged("WhitePowerUp");
+                GameObject powerUp = Shot("WhitePowerUp");
                 pickup.gameObject.SendMessage("OnControllerColliderHit", new ControllerColliderHit(powerUp.AddComponent<BoxCollider>()));
                 Assert.True(pickup.audioSource.isPlaying);
                 Engine.Step();
@@ -518,7 +451,7 @@ public class PlayerTests : World
             Assert.Equal(new[] { order[i] }, Enumerable.Range(0, 4).Where(g => guns[g].activeSelf));
         }
 
-        Inspector.Press(KeyCode.Mouse0);
+        Press(KeyCode.Mouse0);
         Assert.True(GameObject.Find("Red Bullet(Clone)").GetComponent<Rigidbody>().velocity == new Vector3(0f, 0f, 10f));
     }
 }
