@@ -128,8 +128,6 @@ namespace UnityEngine
             Engine.objects.Add(this);
         }
 
-        public GameObject gameObject => this;
-
         public bool activeInHierarchy => !destroyed && activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         /// <summary>
@@ -304,8 +302,6 @@ namespace UnityEngine
         public Vector3 forward => rotation * new Vector3(0f, 0f, 1f);
 
         public Vector3 right => rotation * new Vector3(1f, 0f, 0f);
-
-        public int childCount => children.Count;
 
         public Transform GetChild(int index)
         {

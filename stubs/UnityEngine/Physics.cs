@@ -228,7 +228,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60f;
+        float fieldOfView = 60f;
 
         /// <summary>
         /// The enabled camera tagged MainCamera.
