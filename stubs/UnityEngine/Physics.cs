@@ -80,7 +80,7 @@ namespace UnityEngine
 
         internal static BoxCollider[] Boxes(int layerMask)
         {
-            return Engine.objects.Where(o => o.activeInHierarchy && (layerMask & (1 << o.layer)) != 0).SelectMany(o => o.components.OfType<BoxCollider>()).Where(b => b.enabled).ToArray();
+            return Engine.Components<BoxCollider>().Where(b => b.enabled && (layerMask & (1 << b.gameObject.layer)) != 0).ToArray();
         }
 
         static float Get(Vector3 v, int axis)
@@ -233,7 +233,7 @@ namespace UnityEngine
         /// <summary>
         /// The enabled camera tagged MainCamera.
         /// </summary>
-        public static Camera main => Engine.objects.Where(o => o.activeInHierarchy && o.tag == "MainCamera").SelectMany(o => o.components.OfType<Camera>()).FirstOrDefault(c => c.enabled);
+        public static Camera main => Engine.Components<Camera>().FirstOrDefault(c => c.enabled && c.tag == "MainCamera");
 
         /// <summary>
         /// The ray from the camera through a screen point, in pixels from the bottom left.
