@@ -4,12 +4,13 @@ public class L2Target185 : MonoBehaviour
 {
     public Level2CollisionScript Level2CollisionScript;
 
-    /// <summary>
-    /// There is no tag check here, so a player touching it is also switched off.
-    /// </summary>
     private void OnCollisionEnter(Collision collision)
     {
-        collision.gameObject.SetActive(false);
-        Level2CollisionScript.TargetEighteenFive();
+        // Anything except the player counts as a hit and is switched off.
+        if(collision.transform.tag != "Player")
+        {
+            collision.gameObject.SetActive(false);
+            Level2CollisionScript.TargetEighteenFive();
+        }
     }
 }

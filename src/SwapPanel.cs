@@ -41,8 +41,9 @@ public class SwapPanel : MonoBehaviour
 
     private void OnCollisionEnter(Collision collision) {
         string bullettag = collision.transform.tag;
-        // Every colliding object is disabled, including the player and wrong-coloured bullets.
-        collision.gameObject.SetActive(false);
+        // Every colliding object but the player is disabled, wrong-coloured bullets included.
+        if(bullettag != "Player")
+            collision.gameObject.SetActive(false);
         // first makes the flip happen only once.
         if(bullettag == checkTag && first){
             SPaudio.Play();

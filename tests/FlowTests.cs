@@ -70,7 +70,8 @@ public class FlowTests : World
         SwapPanel first = Panels(sides[1])[0];
         GameObject wrong = Shot("RedBullet");
         first.Hit(wrong);
-        Assert.False(wrong.activeSelf || first.correct);
+        first.Hit(player);
+        Assert.False(wrong.activeSelf || first.correct || !player.activeSelf);
         for (int s = 0; s < 4; s++)
         {
             foreach (SwapPanel panel in Panels(sides[s]))

@@ -162,8 +162,10 @@ public class Level2Tests : World
         Relay<L2Target16>(l).Hit(Shot());
         Assert.True(l.splat16.activeSelf && !l.toRemove16.activeSelf);
         GameObject player = Shot("Player");
-        Relay<L2Target185>(l, "Level2CollisionScript").Hit(player);
-        Assert.True(!player.activeSelf && l.splat18.activeSelf && l.animator18.GetBool("Fall"));
+        L2Target185 fall = Relay<L2Target185>(l, "Level2CollisionScript");
+        fall.Hit(player);
+        fall.Hit(Shot());
+        Assert.True(player.activeSelf && l.splat18.activeSelf && l.animator18.GetBool("Fall"));
 
         stick.Hit(Shot());
         main.Hit(Shot("Player"));
