@@ -1,5 +1,7 @@
 using UnityEngine;
 
+// Runs before PauseMenu, so the Escape that resumes is not read here as a new pause.
+[DefaultExecutionOrder(-1)]
 public class PauseGame : MonoBehaviour
 {
     public GameObject pauseMenu;

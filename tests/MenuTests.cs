@@ -180,8 +180,8 @@ public class MenuTests : World
 
     static PauseMenu BuildPause()
     {
-        PauseGame pauseGame = Add<PauseGame>("Player");
         PauseMenu pause = Add<PauseMenu>("Pause Panel");
+        PauseGame pauseGame = Add<PauseGame>("Player");
         pause.settingsMenuUI = new GameObject("Pause Settings");
         pause.settingsMenuUI.SetActive(false);
         pause.gameObject.SetActive(false);
