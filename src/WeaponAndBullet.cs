@@ -27,6 +27,10 @@ public class WeaponAndBullet : MonoBehaviour
     private GameObject yellowWeapon;
     [SerializeField]
     private GameObject yellowBullet;
+    [SerializeField]
+    private GameObject whiteWeapon;
+    [SerializeField]
+    private GameObject whiteBullet;
 
     [Header("Pause Menu")]
     public PauseMenu pauseMenu;
@@ -60,6 +64,8 @@ public class WeaponAndBullet : MonoBehaviour
     private GameObject orangeHud;
     [SerializeField]
     private GameObject YellowHud;
+    [SerializeField]
+    private GameObject whiteHud;
 
     private void Start()
     {
@@ -165,6 +171,14 @@ public class WeaponAndBullet : MonoBehaviour
             Bullets.Add(yellowBullet);
             HUDcolour.Add(YellowHud);
             HUDcolour[HUDcolour.IndexOf(YellowHud)].SetActive(true);
+        }
+
+        else if (colour == "W")
+        {
+            Weapons.Add(whiteWeapon);
+            Bullets.Add(whiteBullet);
+            HUDcolour.Add(whiteHud);
+            HUDcolour[HUDcolour.IndexOf(whiteHud)].SetActive(true);
         }
 
         weaponBool.Add(false);                      //Sets the weapon bool to false

@@ -392,11 +392,13 @@ public class PlayerTests : World
 
         WhitePowerup white = Add<WhitePowerup>("White Pickup");
         white.pickup = Add<AudioSource>();
-        white.Set("playerWeaponScripts", weapons);
+        GameObject whiteHud = new GameObject("White HUD");
+        whiteHud.SetActive(false);
+        white.Set("playerWeaponScripts", weapons.Set("whiteHud", whiteHud));
         white.Hit(player);
         Engine.Step();
         Assert.True(white.pickup.isPlaying);
-        Assert.True(white == null);
+        Assert.True(white == null && whiteHud.activeSelf);
     }
 
     [Fact]
