@@ -52,6 +52,7 @@ public class CollisionScript : MonoBehaviour
     [SerializeField]
     private GameObject instantiateFour;
     public AudioSource glassDoorAudio;
+    private Coroutine orangeDelay;
 
     public void Target1Collision()
     {
@@ -123,13 +124,18 @@ public class CollisionScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Hides the glass door and shows it again after the given number of seconds.
+    /// Hides the glass door and shows it again after the given number of seconds; a new hit starts
+    /// the wait again.
     /// </summary>
     public void CollisionFour(float time)
     {
         instantiateFour.SetActive(false);
         glassDoorAudio.Play();
-        StartCoroutine(OrangeTarget(time));
+        if (orangeDelay != null)
+        {
+            StopCoroutine(orangeDelay);
+        }
+        orangeDelay = StartCoroutine(OrangeTarget(time));
     }
 
     public void CollisionFourStay()

@@ -289,14 +289,13 @@ public class Level2CollisionScript : MonoBehaviour
     }
 
     /// <summary>
-    /// After two seconds this inverts the active state rather than forcing it on. A second hit
-    /// inside that window starts a second coroutine, which turns the forcefield off again.
+    /// Turns the forcefield back on after two seconds.
     /// </summary>
     private IEnumerator EnableForcefieldOrange(GameObject toEnable)
     {
         yield return new WaitForSeconds(2f);
 
-        toEnable.SetActive(!toEnable.activeSelf);
+        toEnable.SetActive(true);
     }
 
     public void TargetThirteen()

@@ -223,9 +223,14 @@ namespace UnityEngine
         /// <summary>
         /// Runs the coroutine to its first yield at once; the frame loop resumes it.
         /// </summary>
-        public void StartCoroutine(IEnumerator routine)
+        public Coroutine StartCoroutine(IEnumerator routine)
         {
-            Engine.StartRoutine(this, routine);
+            return Engine.StartRoutine(this, routine);
+        }
+
+        public void StopCoroutine(Coroutine routine)
+        {
+            Engine.routines.Remove((Engine.Routine)routine);
         }
 
         public void Invoke(string methodName, float time)
