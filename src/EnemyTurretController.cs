@@ -61,7 +61,7 @@ public class EnemyTurretController : MonoBehaviour
         shootSound.Play();
         // Each bullet is launched with a fixed force of 1500 along the muzzle and destroyed after
         // four seconds.
-        GameObject newBullet = Instantiate(bullet, bulletPosition.position, bulletPosition.rotation) as GameObject;
+        GameObject newBullet = Instantiate(bullet, bulletPosition.position, bulletPosition.rotation);
         newBullet.GetComponent<Rigidbody>().AddForce(bulletPosition.forward * 1500f);
         Destroy(newBullet, 4f);
     }
